@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CFX_AutoRotate : MonoBehaviour {
+
+	public Vector3 rotation;
+	public Space space = Space.Self;
+
+	void Update () {
+		transform.Rotate(rotation*Time.deltaTime,space);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RoundManager : MonoBehaviour
+{
+    public RoundManager()
+    {
+    }
+}
