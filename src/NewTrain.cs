@@ -257,7 +257,8 @@ public class NewTrain : MonoBehaviour
                 }
             }
            
-            distance = Vector3.Distance(path[currentPoint].position, this.gameObject.transform.position);
+            List<Transform> track = RoundPathFollower.instance.turn ? roundPath : GameManager.isFirstRightTurn ? firstRightPath : GameManager.isFirstLeftTurn ? firstLeftPath : path;
+            distance = Vector3.Distance(track[currentPoint].position, this.gameObject.transform.position);
 
             if (oilaveche)
                 GamePlayManager.instance.speedUpSlider.value -= (oileffect/100);
@@ -270,19 +271,19 @@ public class NewTrain : MonoBehaviour
 
 
             
-            this.gameObject.transform.position = Vector3.MoveTowards(this.gameObject.transform.position, path[currentPoint].position, Time.deltaTime * (GameManager.speed * 0.5f));
+            this.gameObject.transform.position = Vector3.MoveTowards(this.gameObject.transform.position, track[currentPoint].position, Time.deltaTime * (GameManager.speed * 0.5f));
             speed2 = GameManager.speed;
             trainspeed =GameManager.speed*0.5f;
 
             if(Look_Obj != null)
             {
-                M_path();
+                if (track == roundPath) roundturn(); else if (track == firstRightPath) M_firstRightPath(); else if (track == firstLeftPath) M_firstLeftPath(); else M_path();
             }
             else
             {
-                Quaternion lastRotation = Quaternion.LookRotation(path[currentPoint].position - this.gameObject.transform.position);
+                Quaternion lastRotation = Quaternion.LookRotation(track[currentPoint].position - this.gameObject.transform.position);
         
-                this.gameObject.transform.LookAt(path[currentPoint].transform);
+                this.gameObject.transform.LookAt(track[currentPoint].transform);
             }
 
             if (distance <= reachDistance)
