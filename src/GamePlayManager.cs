@@ -349,7 +349,12 @@ public class GamePlayManager : MonoBehaviour
 
 	public void aiTrainTravels(int isFlag)
 	{
-
+		if (isFlag == 1)
+			AITrainScript.instance.isAITrainStart = true;
+		else if (isFlag == 2)
+			AITrainScript.instance.isAITrainStart = false;
+		else if (isFlag == 3)
+			AITrainScript.instance.signalOnForUserTrain();
 	}
 	
     public void trainAccedent()
