@@ -216,7 +216,7 @@ public class TournamentManager : MonoBehaviour
                     r = 1;
                     cont = true;
 
-                    if (m == 1 && PlayerPrefs.GetInt(text.r3, 1) == 1)
+                    if (m == 1 && PlayerPrefs.GetInt(text.r2, 1) == 1)
                     {
                         GeneralFunctions.instance.buttonClicked("playBtn");
                     }
