@@ -1,6 +1,6 @@
 /*
- * Swaps one material slot on this renderer at start: it copies the material array, puts
- * NEW_Matirial[0] at Matirial_POS, and assigns the array back.
+ * Swaps one material slot on this renderer at start: it copies the material array, puts the
+ * selected train's NEW_Matirial[Value - 1] at Matirial_POS, and assigns the array back.
  */
 using UnityEngine;
 
@@ -36,7 +36,7 @@ public class Texture_Change : MonoBehaviour {
         
 		mats = GetComponent<Renderer>().materials;
         // Matirial_POS must be a valid slot index for this renderer.
-        mats[Matirial_POS] = NEW_Matirial[0];
+        mats[Matirial_POS] = NEW_Matirial[Value - 1];
 
 
         
