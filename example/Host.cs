@@ -161,5 +161,5 @@ public static class Host
 
     static string Name(Object o) => o ? o.name : "none";
 
-    static string F(float v) => v.ToString("0.###", Invariant);
+    static string F(float v) => (v == 0 ? 0 : v).ToString("0.###", Invariant);
 }

@@ -2,7 +2,7 @@
 // tags, positions, colliders, prefabs, initial active states and links. Fill gives every script's unset
 // serialized fields placeholder objects named after the field, so that a scene names only what matters.
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Examples;
@@ -16,8 +16,14 @@ public static class Scenes
     /// <summary>Length of a placeholder array: enough for every index the scripts use.</summary>
     const int ArrayLength = 10;
     /// <summary>The track runs along z; each level's rounds end at these distances.</summary>
-    static readonly float[] RoundAt = { 200, 250, 300, 350, 400 };
-    const float TrackEnd = 460;
+    static readonly float[] RoundAt = { 1000, 1100, 1200, 1300, 1400 };
+    const float TrackEnd = 1500;
+    /// <summary>Arrays that the scripts index less far than ArrayLength.</summary>
+    static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
+    {
+        ["Fill_Bar"] = 4, ["UPG_BT_Fill_Bar"] = 3, ["BUY_TXT_Value"] = 3, ["Upgrade_BT"] = 3, ["Selection_Title"] = 2,
+        ["Total_Star_TXT"] = 2, ["detailsTxt"] = 1, ["changeSoundButtons"] = 4, ["lightOnOff"] = 2, ["totalMusic"] = 2,
+    };
 
     public static void Register()
     {
@@ -158,8 +164,8 @@ public static class Scenes
         Detector("Racing_AI_STOP", -6, 175, 1);
         Detector("AITrainStop", 2, 190, 3);
         Detector("Complet", 0, 195, 6);
-        Detector("TrainEndPoint", 0, 420, 6);
-        Detector("GameOver", 0, 450, 6);
+        Detector("TrainEndPoint", 0, TrackEnd - 60, 6);
+        Detector("GameOver", 0, TrackEnd - 20, 6);
 
         // The signal: a red light until the signal's own train passes "SignalOn".
         GameObject boat = At(Obj("Boat", null, typeof(AITrainScript)), 40, 0, 100);
@@ -323,12 +329,12 @@ public static class Scenes
         return go;
     }
 
-    static void Points(string tag, Func<float, float> x, float from = 10)
+    static void Points(string tag, Func<float, float> x, float from = 20)
     {
-        for (float z = from; z <= TrackEnd; z += 10) At(Tagged(Obj(tag + "_" + z), tag), x(z), 0, z);
+        for (float z = from; z <= TrackEnd; z += 20) At(Tagged(Obj(tag + "_" + z), tag), x(z), 0, z);
     }
 
-    static void Path(AITrainScript script, System.Collections.Generic.IEnumerable<Vector3> points)
+    static void Path(AITrainScript script, IEnumerable<Vector3> points)
     {
         script.path = points.Select((p, i) => At(Obj(script.name + "_Point" + i), p.x, p.y, p.z).transform).ToArray();
         script.Coach = new GameObject[0];
@@ -394,10 +400,10 @@ public static class Scenes
                 object value = f.GetValue(script);
                 if (type == typeof(string) && value == null) f.SetValue(script, "");
                 else if (type == typeof(string[]) && value is string[] texts) for (int i = 0; i < texts.Length; i++) texts[i] ??= "";
-                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) && value == null) f.SetValue(script, Activator.CreateInstance(type));
+                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && value == null) f.SetValue(script, Activator.CreateInstance(type));
                 else if (type.IsArray && Placeable(element))
                 {
-                    var array = (Array)value ?? Array.CreateInstance(element, ArrayLength);
+                    var array = (Array)value ?? Array.CreateInstance(element, Lengths.TryGetValue(f.Name, out int length) ? length : ArrayLength);
                     for (int i = 0; i < array.Length; i++) if (array.GetValue(i) == null) array.SetValue(Placeholder(element, f.Name + i, script), i);
                     f.SetValue(script, array);
                 }

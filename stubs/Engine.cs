@@ -84,7 +84,7 @@ namespace UnityEngine
             Input.BeginFrame();
             SwitchScene();
             foreach (MonoBehaviour s in Live())
-                if (!s.started && s.awoken)
+                if (!s.started && s.awoken && !destroyQueue.Contains(s.gameObject))
                 {
                     s.started = true;
                     Send(s, "Start");

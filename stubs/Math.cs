@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public override string ToString() => "(" + F(x) + ", " + F(y) + ")";
 
-        internal static string F(float v) => v.ToString("0.##", CultureInfo.InvariantCulture);
+        internal static string F(float v) => Math.Round(v, 2) == 0 ? "0" : v.ToString("0.##", CultureInfo.InvariantCulture);
     }
 
     public struct Vector3
@@ -110,7 +110,7 @@ namespace UnityEngine
                 double ex = Math.Asin(Math.Max(-1, Math.Min(1, -m12))), ey, ez;
                 if (Math.Abs(m12) < 0.99999) { ey = Math.Atan2(m02, m22); ez = Math.Atan2(m10, m11); }
                 else { ey = Math.Atan2(-m20, m00); ez = 0; }
-                float D(double r) { double d = r * 180.0 / Math.PI % 360.0; if (d < 0) d += 360.0; return (float)(d > 359.9995 ? 0 : d); }
+                float D(double r) { double d = r * 180.0 / Math.PI % 360.0; if (d < 0) d += 360.0; return (float)(d > 359.995 ? 0 : d); }
                 return new Vector3(D(ex), D(ey), D(ez));
             }
         }
