@@ -44,7 +44,7 @@ public static class Host
                 default: throw new ArgumentException("unknown command '" + words[0] + "': click, slide, key, touch, wait, pause, show, quit");
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException)
+        catch (Exception e)
         {
             Console.WriteLine(e.Message);
         }

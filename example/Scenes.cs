@@ -107,8 +107,6 @@ public static class Scenes
     {
         Shared();
         GeneralFunctions general = Menus();
-        general.variousTrainCamera = Enumerable.Range(0, 3).Select(i => Obj("TrainCamera" + i, general, typeof(Camera)).GetComponent<Camera>()).ToArray();
-        general.pause_panel = general.popupBG[4];
         Obj("soundOnOff", general.popupBG[4].transform, typeof(soundOnOff)).GetComponent<soundOnOff>().pause = true;
         Label("Fail_Reason_TXT", general.popupBG[2].transform);
         var complete = Obj("Complete_Dialog", general.popupBG[3].transform, typeof(Complete_Dialog)).GetComponent<Complete_Dialog>();
@@ -187,12 +185,7 @@ public static class Scenes
         Detector("Racing_AI_START", -15, 170, 2);
 
         // The managers and the controls.
-        var play = Obj("GamePlayManager", null, typeof(GamePlayManager)).GetComponent<GamePlayManager>();
-        play.gameObject.tag = "gameplaymanager";
-        play.speedUpSlider = SpeedSlider(play);
-        play.countdown = Obj("countdown", play, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-        play.roundpanel = Hidden("roundpanel", play);
-        play.matchround = Hidden("matchround", play);
+        GamePlayManager play = Racing(general);
         play.blastObject = Engine.MakePrefab(Obj("Blast", null, typeof(Animation)));
         play.cylenderObject = train;
         play.boatObject = boat;
@@ -251,14 +244,7 @@ public static class Scenes
     {
         Shared();
         GeneralFunctions general = Menus();
-        general.variousTrainCamera = Enumerable.Range(0, 3).Select(i => Obj("TrainCamera" + i, general, typeof(Camera)).GetComponent<Camera>()).ToArray();
-        general.pause_panel = general.popupBG[4];
-        var play = Obj("GamePlayManager", null, typeof(GamePlayManager)).GetComponent<GamePlayManager>();
-        play.gameObject.tag = "gameplaymanager";
-        play.speedUpSlider = SpeedSlider(play);
-        play.countdown = Obj("countdown", play, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-        play.roundpanel = Hidden("roundpanel", play);
-        play.matchround = Hidden("matchround", play);
+        GamePlayManager play = Racing(general);
 
         // Three routes, point for point: straight until the right turn, then right, then left again.
         GameObject train = Obj("Train", null, typeof(AudioSource), typeof(TrainScript));
@@ -311,12 +297,20 @@ public static class Scenes
         return general;
     }
 
-    static Slider SpeedSlider(GamePlayManager play)
+    /// <summary>A race's three train cameras and pause popup, and GamePlayManager with its speed slider and countdown.</summary>
+    static GamePlayManager Racing(GeneralFunctions general)
     {
-        Slider slider = Obj("SpeedSlider", play, typeof(Slider)).GetComponent<Slider>();
-        slider.maxValue = 10;
-        slider.onValueChanged.AddListener(v => play.trainSpeedslider());
-        return slider;
+        general.variousTrainCamera = Enumerable.Range(0, 3).Select(i => Obj("TrainCamera" + i, general, typeof(Camera)).GetComponent<Camera>()).ToArray();
+        general.pause_panel = general.popupBG[4];
+        var play = Obj("GamePlayManager", null, typeof(GamePlayManager)).GetComponent<GamePlayManager>();
+        play.gameObject.tag = "gameplaymanager";
+        play.speedUpSlider = Obj("SpeedSlider", play, typeof(Slider)).GetComponent<Slider>();
+        play.speedUpSlider.maxValue = 10;
+        play.speedUpSlider.onValueChanged.AddListener(v => play.trainSpeedslider());
+        play.countdown = Obj("countdown", play, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        play.roundpanel = Hidden("roundpanel", play);
+        play.matchround = Hidden("matchround", play);
+        return play;
     }
 
     static GameObject[] Checkmarks(string name, Component owner) =>

@@ -359,7 +359,7 @@ namespace UnityEngine
             invokes.Add((owner, method, Time.timeAsDouble + delay, FrameCount + 1));
 
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
+            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && i.method == method);
 
         static void Triggers()
         {

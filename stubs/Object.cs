@@ -140,8 +140,6 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public Component GetComponent(string type) => gameObject.GetComponent(type);
-
-        public bool CompareTag(string t) => tag == t;
     }
 
     public class Behaviour : Component
@@ -158,8 +156,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -186,22 +182,14 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, r => ReferenceEquals(r.routine, routine));
 
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, r => ReferenceEquals(r, routine));
-
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, r => true);
-
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
 
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -233,8 +221,6 @@ namespace UnityEngine
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 

@@ -15,14 +15,10 @@ namespace UnityEngine
 
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time => (float)timeAsDouble;
-        public static float realtimeSinceStartup => (float)realtimeAsDouble;
-        public static int frameCount => Engine.FrameCount;
 
         internal static void Advance(float seconds)
         {
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
             timeAsDouble += deltaTime;
             realtimeAsDouble += seconds;
@@ -31,7 +27,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeAsDouble = realtimeAsDouble = 0;
-            deltaTime = unscaledDeltaTime = 0;
+            deltaTime = 0;
             timeScale = 1f;
         }
     }
@@ -83,8 +79,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Forget(key); floats[key] = value; }
         public static void SetString(string key, string value) { Forget(key); strings[key] = value; }
 
-        public static bool HasKey(string key) => ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key);
-        public static void DeleteKey(string key) => Forget(key);
         public static void DeleteAll() { ints.Clear(); floats.Clear(); strings.Clear(); }
 
         static void Forget(string key) { ints.Remove(key); floats.Remove(key); strings.Remove(key); }
@@ -120,15 +114,12 @@ namespace UnityEngine
     {
         internal string sceneName;
         public bool allowSceneActivation = true;
-        public bool isDone => Engine.ActiveScene.Equals(sceneName, StringComparison.OrdinalIgnoreCase) && Engine.pendingAsync != this;
-        public float progress => allowSceneActivation ? 1f : 0.9f;
     }
 
     public static class Application
     {
         public static string identifier => "com.example.trainracing";
         public static string loadedLevelName => Engine.ActiveScene;
-        public static bool isPlaying => true;
 
         public static void LoadLevel(string name) => Engine.RequestScene(name);
 
@@ -142,13 +133,10 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
     }
 
     public static class Screen
     {
-        public static int width => 1920;
         public static int height => 1080;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
@@ -206,7 +194,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
         bool paused;
 

@@ -10,7 +10,6 @@ namespace UnityEngine.Events
         readonly List<Action<T0>> listeners = new List<Action<T0>>();
 
         public void AddListener(Action<T0> call) => listeners.Add(call);
-        public void RemoveListener(Action<T0> call) => listeners.Remove(call);
 
         public void Invoke(T0 arg)
         {

@@ -221,7 +221,7 @@ public class JobTests : Game
         Assert.Equal("totalMusic0", music.clip.name);
 
         Do("key P");
-        Assert.False(PlayerPrefs.HasKey("TOTAL_XP"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("TOTAL_XP", -1));
         Do("click Engine_UPGRADE.BT_Setting_IN_Animation");
         Assert.Equal("ScaleIn_Ani", Get<Animation>("Setting_Ani").played);
         Do("key Escape");
@@ -567,7 +567,7 @@ public class JobTests : Game
         Do("click GeneralFunctions.levelSelect 1", "click Engine_UPGRADE.BT_LVL_Require_XP_Claim", "click Engine_UPGRADE.BT_LVL_Require_XP", "wait 2.5");
         Assert.Equal("Level1", Scene);
         Assert.Same(ads, FBAds.instance);
-        Assert.Single(Engine.SceneObjects.Where(g => g.GetComponent<FBAds>() != null));
+        Assert.Single(Engine.SceneObjects, g => g.GetComponent<FBAds>() != null);
 
         Do("click GeneralFunctions.buttonClicked pauseBtn");
         Assert.Contains("Ad shown: interstitial", Output("click GeneralFunctions.home", "wait 0.1"));
