@@ -63,7 +63,7 @@ public static class iTween
 
 namespace TouchControlsKit
 {
-    public enum EActionEvent { Down, Press, Up, Click }
+    public enum EActionEvent { Down }
 
     public static class TCKInput
     {
@@ -95,7 +95,7 @@ namespace AudienceNetwork
     public delegate void FBAdDidFail(string error);
     public delegate void FBAdEvent();
 
-    public enum AdSize { BANNER_HEIGHT_50, BANNER_HEIGHT_90, RECTANGLE_HEIGHT_250 }
+    public enum AdSize { BANNER_HEIGHT_50 }
 
     public class RewardData
     {

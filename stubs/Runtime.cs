@@ -183,7 +183,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => (Camera)Engine.SceneObjects
+        public static Camera main => Engine.SceneObjects
             .Where(g => g.activeInHierarchy && g.tag == "MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
     }
