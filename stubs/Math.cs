@@ -17,11 +17,8 @@ namespace UnityEngine
             return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
         public override string ToString() => "(" + F(x) + ", " + F(y) + ")";
 
@@ -209,8 +206,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) => generator = new System.Random(seed);
 
         /// <summary>Whole numbers from min up to, but not including, max.</summary>
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);

@@ -32,11 +32,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode
-    {
-        None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, Home, Menu,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-    }
+    public enum KeyCode { Escape, RightArrow, LeftArrow, Home, Menu, P }
 
     public static class Input
     {
@@ -60,7 +56,6 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
     }
 
@@ -213,7 +208,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public string played { get; private set; }
-        public bool isPlaying => played != null;
 
         public void Play() => played = "default";
         public bool Play(string animation) { played = animation; return true; }

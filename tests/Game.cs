@@ -37,7 +37,6 @@ public abstract class Game : IDisposable
     {
         foreach (var (field, value) in firstValues) field.SetValue(null, value);
         AudioListener.volume = 1;
-        UnityEngine.Random.InitState(3);
         Host.Start(scene, prefs);
     }
 
