@@ -257,7 +257,19 @@ public class NewTrain : MonoBehaviour
                 }
             }
            
-            List<Transform> track = RoundPathFollower.instance.turn ? roundPath : GameManager.isFirstRightTurn ? firstRightPath : GameManager.isFirstLeftTurn ? firstLeftPath : path;
+            List<Transform> track = path;
+            if (RoundPathFollower.instance.turn)
+            {
+                track = roundPath;
+            }
+            else if (GameManager.isFirstRightTurn)
+            {
+                track = firstRightPath;
+            }
+            else if (GameManager.isFirstLeftTurn)
+            {
+                track = firstLeftPath;
+            }
             distance = Vector3.Distance(track[currentPoint].position, this.gameObject.transform.position);
 
             if (oilaveche)
@@ -277,7 +289,22 @@ public class NewTrain : MonoBehaviour
 
             if(Look_Obj != null)
             {
-                if (track == roundPath) roundturn(); else if (track == firstRightPath) M_firstRightPath(); else if (track == firstLeftPath) M_firstLeftPath(); else M_path();
+                if (track == roundPath)
+                {
+                    roundturn();
+                }
+                else if (track == firstRightPath)
+                {
+                    M_firstRightPath();
+                }
+                else if (track == firstLeftPath)
+                {
+                    M_firstLeftPath();
+                }
+                else
+                {
+                    M_path();
+                }
             }
             else
             {
