@@ -1,5 +1,5 @@
 // Plays the engine's part for a user: loads the first scene and turns each typed command into what the
-// engine would do with a tap or a key (see HOST.md's table of commands).
+// engine would do with a tap or a key (the README's table of commands).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -141,7 +141,8 @@ public static class Host
         GameObject go = GameObject.Find(name) ?? Engine.SceneObjects.FirstOrDefault(g => g.name == name);
         if (!go) throw new ArgumentException("no object named " + name);
         Transform t = go.transform;
-        Console.WriteLine(go.name + ": active " + go.activeInHierarchy + ", position " + t.position + ", rotation " + t.eulerAngles + ", scale " + t.localScale);
+        Console.WriteLine(go.name + ": active " + go.activeInHierarchy + ", position " + t.position + ", rotation " + t.eulerAngles + ", scale " + t.localScale
+            + (t is RectTransform rect ? ", offsetMin " + rect.offsetMin + ", offsetMax " + rect.offsetMax : ""));
         foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             string s = "  " + c.GetType().Name;

@@ -61,6 +61,8 @@ public static class Scenes
         levels.SelectedLvl_Obj = Enumerable.Range(0, 10).Select(i => Hidden("SelectedLvl_Obj" + i, levels.LVL_BTN[i])).ToArray();
         Obj("EarnStarScript", null, typeof(EarnStarScript));
 
+        // Made before the carousel, so that its Escape closes the carousel before the carousel's own Escape runs.
+        var panels = Obj("panelmanager", null, typeof(panelmanager)).GetComponent<panelmanager>();
         var tournaments = Obj("TournamentPanel", null, typeof(TournamentManager)).GetComponent<TournamentManager>();
         Set(tournaments, "Tournaments", new[] { "1", "2", "3" }.Select(n => Obj(n, tournaments, typeof(Button), typeof(Image)).GetComponent<Button>()).ToArray());
         tournaments.panelholder = Obj("panelholder", tournaments);
@@ -77,9 +79,8 @@ public static class Scenes
             card.match3 = Checkmarks("match3_", card);
         }
 
-        var panels = Obj("panelmanager", null, typeof(panelmanager)).GetComponent<panelmanager>();
         panels.settingpanel = upgrade.Setting_Canvas;
-        panels.tournamentpanel = general.tournament_panel;
+        panels.tournamentpanel = tournaments.gameObject;
         panels.exitpanel = Hidden("exitpanel", panels);
         panels.rateuspanel = Hidden("rateuspanel", panels);
         panels.sharepanel = Hidden("sharepanel", panels);
@@ -126,8 +127,13 @@ public static class Scenes
         GameObject follower = At(Obj("RoundPathFollower", train, typeof(RoundPathFollower)), 0, 0, 4);
         Collide(follower, 7);
         Points("demo", z => 0);
-        Points("FirstRight", z => 4, 110);
-        Points("FirstLeft", z => -3, 110);
+        // The junction; Level0, the tutorial, has none (LeftRight_BTN leaves its train unset there).
+        bool junction = scene != "Level0";
+        if (junction)
+        {
+            Points("FirstRight", z => 4, 110);
+            Points("FirstLeft", z => -3, 110);
+        }
 
         // The round loop near the start.
         Collide(At(Obj("roundstart"), 0, 0, 25), 2, false);
@@ -152,20 +158,24 @@ public static class Scenes
         Detector("Racing_AI_Speed_Decrese", -6, 60, 1);
         Detector("RightHandOn", 2, 85, 3);
         Detector("RightHandOff", 2, 95, 3);
-        Detector("FirstRight", 0, 100, 3).AddComponent<STOP_TURN>();
-        Detector("FirstLeft", 0, 100, 3).AddComponent<STOP_TURN>();
-        Collide(At(Obj("FirstRight", null, typeof(STOP_TURN)), 0, 0, 125), 1);
+        if (junction)
+        {
+            Detector("FirstRight", 0, 100, 3).AddComponent<STOP_TURN>();
+            Detector("FirstLeft", 0, 100, 3).AddComponent<STOP_TURN>();
+            Collide(At(Obj("FirstRight", null, typeof(STOP_TURN)), 0, 0, 125), 1);
+        }
         Detector("Obstruct", -3, 140, 1.5f);
         Detector("BoatStart", 2, 120, 3);
         Detector("PlaneStart", 2, 130, 3);
-        Detector("AITrainStart", 2, 150, 3);
+        Detector("AITrainStart", 2, 110, 3);
         Detector("Racing_AI_STOP", -6, 175, 1);
         Detector("AITrainStop", 2, 190, 3);
         Detector("Complet", 0, 195, 6);
         Detector("TrainEndPoint", 0, TrackEnd - 60, 6);
         Detector("GameOver", 0, TrackEnd - 20, 6);
 
-        // The signal: a red light until the signal's own train passes "SignalOn".
+        // The signal: a red light until the signal's own train passes "SignalOn", about 2.8 s after the player
+        // passes "AITrainStart" 70 before the signal: flat out (35 a second) the player gets there red, slowly green.
         GameObject boat = At(Obj("Boat", null, typeof(AITrainScript)), 40, 0, 100);
         Path(boat.GetComponent<AITrainScript>(), new[] { 100f, 200f, 300f }.Select(z => new Vector3(40, 0, z)));
         GameObject plane = At(Obj("Plane", null, typeof(AITrainScript)), 0, 60, 100);
@@ -173,13 +183,13 @@ public static class Scenes
         GameObject redLight = At(Obj("RedLight", null, typeof(Halo), typeof(RedLight)), 3, 5, 180);
         GameObject greenLight = At(Hidden("GreenLight", null), 3, 5, 180);
         Collide(At(Obj("Signal", null, typeof(Signal_Missing)), 2, 0, 180), 3).GetComponent<Signal_Missing>().Green_Light = greenLight;
-        GameObject signalTrain = At(Obj("AITrain", null, typeof(AITrainScript)), -15, 0, 140);
+        GameObject signalTrain = At(Obj("AITrain", null, typeof(AITrainScript)), -15, 0, 65);
         Collide(signalTrain, 1, false);
         var signal = signalTrain.GetComponent<AITrainScript>();
-        Path(signal, Enumerable.Range(1, 16).Select(i => new Vector3(-15, 0, 140 + 10 * i)));
+        Path(signal, Enumerable.Range(1, 40).Select(i => new Vector3(-15, 0, 65 + 10 * i)));
         signal.redLight = redLight;
         signal.greenLight = greenLight;
-        signal.Coach = new[] { At(Obj("AITrain_Coach", null, typeof(AI_Coach)), -15, 0, 132) };
+        signal.Coach = new[] { At(Obj("AITrain_Coach", null, typeof(AI_Coach)), -15, 0, 57) };
         signal.Coach[0].GetComponent<AI_Coach>().path = signal.path;
         Detector("SignalOn", -15, 165, 2);
         Detector("Racing_AI_START", -15, 170, 2);
@@ -264,7 +274,6 @@ public static class Scenes
 
     static void TwoD(string scene)
     {
-        Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
         GameObject player = Obj("Player", null, typeof(Animator), typeof(TwoDPlayerControl));
         GameObject gun = At(Obj("Gun", player, typeof(TwoDGun)), 1, 0.5f, 0);
         GameObject rocket = Engine.MakePrefab(Obj("rocket", null, typeof(Rigidbody2D), typeof(rocketLifetime)));
@@ -292,7 +301,6 @@ public static class Scenes
         general.popupBG = Enumerable.Range(0, 6).Select(i => Hidden("popupBG" + i, general)).ToArray();
         general.soundButton = Obj("soundButton", general, typeof(Image));
         general.musicButton = Obj("musicButton", general, typeof(Image));
-        general.pause_panel = Hidden("pause_panel", general);
         general.tournament_panel = Hidden("tournament_panel", general);
         return general;
     }

@@ -113,12 +113,15 @@ public abstract class Game : IDisposable
             Do("click GamePlayManager.speedupPlayerTrain", "click GamePlayManager.speedupPlayerTrain", "click NewTrain.speeedUp", "wait 0.5");
     }
 
-    /// <summary>Taps up to a third of full speed and keeps it about there.</summary>
-    protected static void Crawl(float seconds, Func<bool> until)
+    /// <summary>Taps up to a third of full speed (or another share, four taps a tenth) and keeps it about there.</summary>
+    protected static void Crawl(float seconds, Func<bool> until, int taps = 12)
     {
-        for (int i = 0; i < 12; i++) Do("click GamePlayManager.speedupPlayerTrain");
+        for (int i = 0; i < taps; i++) Do("click GamePlayManager.speedupPlayerTrain");
         for (float t = 0; t < seconds && !until(); t += 1.5f) Do("click GamePlayManager.speedupPlayerTrain", "wait 1.5");
     }
+
+    /// <summary>Keeps to some half of full speed until past the signal, which its own train has turned green by then.</summary>
+    protected static void PassTheSignal() => Crawl(30, () => Position("Train").z > 190, 24);
 
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
 }

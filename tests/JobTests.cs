@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, run through the example as a user runs it.</summary>
+/// <summary>One test a job of the game, run through the example as a user runs it.</summary>
 public class JobTests : Game
 {
     [Fact]
@@ -161,6 +161,7 @@ public class JobTests : Game
         var panel = (RectTransform)Obj("Level_Panel").transform;
         Assert.Equal(2300, panel.offsetMax.x);
         Assert.InRange(panel.offsetMin.x, -970, -950);
+
     }
 
     [Fact]
@@ -225,6 +226,9 @@ public class JobTests : Game
         Do("click Engine_UPGRADE.BT_Setting_IN_Animation");
         Assert.Equal("ScaleIn_Ani", Get<Animation>("Setting_Ani").played);
         Do("key Escape");
+        Assert.False(Shown("TournamentPanel"));
+        Assert.False(Shown("exitpanel"));
+        Do("key Escape");
         Assert.True(Shown("exitpanel"));
         Do("key Escape");
         Assert.False(Shown("exitpanel"));
@@ -271,9 +275,11 @@ public class JobTests : Game
         Assert.True(WaitUntil(() => Time.timeScale == 0, 3));
         Assert.True(play.tapButtonHead.activeSelf);
         Assert.False(RACING_AITrainScript.instance.isAITrainStart);
+        Do("click GamePlayManager.resumetap");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(GameManager.isGamePause);
 
         Do("click GamePlayManager.startAiTrain");
-        Assert.Equal(1, Time.timeScale);
         Assert.True(RACING_AITrainScript.instance.isAITrainStart);
         Assert.False(play.tapButtonHead.activeSelf);
 
@@ -286,8 +292,6 @@ public class JobTests : Game
         Assert.Equal("Tap Here for Speed Boost", play.tutorialText.text);
         Do("click NewTrain.speeedUp", "click GamePlayManager.resumespeed");
         Assert.Equal(1, Pref(text.tutorial));
-        Assert.Equal(1, Time.timeScale);
-        Do("click GamePlayManager.resumetap");
         Assert.Equal(1, Time.timeScale);
     }
 
@@ -400,6 +404,7 @@ public class JobTests : Game
         // First to Round1 wins the round.
         Start("Level0", Played());
         Countdown();
+        PassTheSignal();
         Drive(40);
         Assert.Equal("You win the Round", Get<TextMeshProUGUI>("winText").text);
         Assert.True(Shown("roundPanel"));
@@ -411,6 +416,7 @@ public class JobTests : Game
         // The third win takes the match: a star, 250 XP and the next match.
         Start("Level0", Played("int Current_Round=3", "int player_win_for_Current_match_data=2", "int TOTAL_XP=1000"));
         Countdown();
+        PassTheSignal();
         Drive(40);
         Assert.True(Shown("popupBG3"));
         Assert.Equal((2, 1), (Pref(text.cur_m), Pref(text.cur_r)));
@@ -422,6 +428,7 @@ public class JobTests : Game
         // The third match's win completes the tournament and unlocks the next.
         Start("Level2", Played("int Current_Match=3", "int Current_Round=3", "int player_win_for_Current_match_data=2"));
         Countdown();
+        PassTheSignal();
         Drive(40);
         Assert.True(GeneralFunctions.instance.tournament_panel.activeSelf);
         Assert.Equal((2, 1, 1), (Pref(text.cur_t), Pref(text.cur_m), Pref(text.cur_r)));
@@ -434,21 +441,18 @@ public class JobTests : Game
     [Fact]
     public void Job16_Hazards()
     {
-        // The signal's own train turns it green before the player gets there.
+        // Coming slowly, the signal's own train has turned it green.
         Start("Level1", Played());
         Countdown();
-        Drive(10, () => Position("Train").z > 200);
+        PassTheSignal();
         Assert.True(Shown("GreenLight"));
         Assert.False(Shown("RedLight"));
         Assert.False(GameManager.isGameOver);
 
-        // Reaching the signal while it is still red.
+        // Flat out, the signal is still red.
         Start("Level1", Played());
         Countdown();
-        var train = UnityEngine.Object.FindObjectOfType<NewTrain>();
-        train.transform.position = new Vector3(0, 0, 165);
-        train.currentPoint = 8;
-        Drive(2);
+        Drive(10);
         Assert.Equal("Signal Missed", GameManager.failReason);
         Assert.True(Shown("popupBG2"));
         Assert.Equal("Signal Missed", Label("Fail_Reason_TXT"));

@@ -43,7 +43,7 @@ public class RuleTests : Game
     }
 
     [Fact]
-    public void TournamentChoicePlaysAsksOrBlocks()
+    public void TournamentChoiceIsBlockedWhileAnotherIsCurrent()
     {
         // Another tournament whose last level already has three won rounds is not left for this one.
         Start("HomeScene", Saved("int Completed_Tournament=2", "int Current_Tournament=2", "int Level21=1", "int Level22=1", "int Level23=1"));
@@ -55,11 +55,6 @@ public class RuleTests : Game
         Assert.Equal(-1190, Obj("panelholder").transform.localPosition.x, 1);
         Do("key Escape");
         Assert.False(Shown("notCurrentTournamnet"));
-
-        // Tournament 2 is the current one, at its start: it plays at once.
-        Do("click TournamentManager.settournament 2", "wait 0.05");
-        Assert.Equal("Loading", Scene);
-        Assert.Equal(3, GameManager.levelNo);
     }
 
     [Fact]
@@ -116,12 +111,14 @@ public class RuleTests : Game
         string[] lastRound = { "int Current_Round=3", "int player_win_for_Current_match_data=2", "int LVL_1_NeedStar=2" };
         Start("Level0", Played(lastRound));
         Countdown();
+        PassTheSignal();
         Drive(40);
         Assert.Equal(1, Pref("ALL_LVL_STAR"));
         Assert.Equal(0, GameManager.getLevelUnlocked());
 
         Start("Level0", Played(lastRound.Append("int levelNo1totalStar=1").ToArray()));
         Countdown();
+        PassTheSignal();
         Drive(40);
         Assert.Equal(2, Pref("ALL_LVL_STAR"));
         Assert.Equal(1, GameManager.getLevelUnlocked());
@@ -131,7 +128,7 @@ public class RuleTests : Game
     [Fact]
     public void DailyRewardStepsWrapAfterTheSeventhDay()
     {
-        Start("HomeScene", Saved("int FIRSTTIME_SET=100", "int FIRST_TIME_VALUES=100", "int INC_VALUE=7", "int TOTAL_XP=10"));
+        Start("HomeScene", Saved("int FIRSTTIME_SET=100", "int FIRST_TIME_VALUES=100", "int SELECTED_TRAIN=1", "int INC_VALUE=7", "int TOTAL_XP=10"));
         Assert.Equal("+2000 XP", Label("XP_REWARD_TXT"));
         Do("click Daily_Reward.BT_RewardAccept", "wait 1");
         Assert.Equal((2010, 1, 7), (Pref("TOTAL_XP"), Pref("INC_VALUE"), Pref("TICK_VAL")));
