@@ -29,7 +29,7 @@ public class Texture_Change : MonoBehaviour {
             Value = PlayerPrefs.GetInt("SELECTED_TRAIN") - 3;
         }
         
-		if(Value == 0){Value = 1;}
+		if(Value < 1){Value = 1;}
 		if(Extra_Engine){int rand = Random.Range(1,4); Value = rand;}
 
 

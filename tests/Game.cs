@@ -32,12 +32,12 @@ public abstract class Game : IDisposable
         return values;
     }
 
-    /// <summary>Launches the game at a scene; prefs is a saved game's file, or null for a fresh one kept in memory.</summary>
-    protected static void Start(string scene, string prefs = null)
+    /// <summary>Launches the game at a scene; prefs is a saved game's file, or null for a fresh one kept in memory. Returns what the launch printed.</summary>
+    protected static string Start(string scene, string prefs = null)
     {
         foreach (var (field, value) in firstValues) field.SetValue(null, value);
         AudioListener.volume = 1;
-        Host.Start(scene, prefs);
+        return Printed(() => Host.Start(scene, prefs));
     }
 
     /// <summary>A saved game holding these lines ("int key=value", "float …", "string …").</summary>
@@ -64,12 +64,14 @@ public abstract class Game : IDisposable
     }
 
     /// <summary>What the commands print.</summary>
-    protected static string Output(params string[] commands)
+    protected static string Output(params string[] commands) => Printed(() => Do(commands));
+
+    static string Printed(Action action)
     {
         TextWriter before = Console.Out;
         var captured = new StringWriter();
         Console.SetOut(captured);
-        try { Do(commands); }
+        try { action(); }
         finally { Console.SetOut(before); }
         return captured.ToString();
     }

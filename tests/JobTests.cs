@@ -527,7 +527,9 @@ public class JobTests : Game
     [Fact]
     public void Job19_Scenery()
     {
-        Start("Level1", Played());
+        // No train type chosen yet: the engine keeps the first material.
+        Assert.DoesNotContain("Exception", Start("Level1", Played()));
+        Assert.Equal("Engine_Mat1", Get<Renderer>("Engine_Body").materials[1].name);
         var boat = Obj("Boat");
         Vector3 boatAt = boat.transform.position;
         Assert.Equal("walking", Get<Animation>("Passenger").played);
