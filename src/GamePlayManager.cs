@@ -352,7 +352,11 @@ public class GamePlayManager : MonoBehaviour
 		if (isFlag == 1)
 			AITrainScript.instance.isAITrainStart = true;
 		else if (isFlag == 2)
+		{
 			AITrainScript.instance.isAITrainStart = false;
+			for (int i = 0; i < AITrainScript.instance.Coach.Length; i++)
+				AITrainScript.instance.Coach[i].GetComponent<AI_Coach>().isAIStart = false;
+		}
 		else if (isFlag == 3)
 			AITrainScript.instance.signalOnForUserTrain();
 	}
@@ -362,7 +366,6 @@ public class GamePlayManager : MonoBehaviour
 		GameManager.isGameOver = true;
 		GameObject go = Instantiate(blastObject) as GameObject;
 		go.transform.position = cylenderObject.transform.position;
-        if(GameManager.isSoundOnOff())
 		StartCoroutine("waitForTrainAccedent",go);
 	}
 

@@ -441,13 +441,16 @@ public class JobTests : Game
     [Fact]
     public void Job16_Hazards()
     {
-        // Coming slowly, the signal's own train has turned it green.
+        // Coming slowly, the signal's own train has turned it green; past "AITrainStop" it stands, coach and all.
         Start("Level1", Played());
         Countdown();
         PassTheSignal();
         Assert.True(Shown("GreenLight"));
         Assert.False(Shown("RedLight"));
         Assert.False(GameManager.isGameOver);
+        Vector3 engine = Position("AITrain"), coach = Position("AITrain_Coach");
+        Do("wait 1");
+        Assert.Equal((engine, coach), (Position("AITrain"), Position("AITrain_Coach")));
 
         // Flat out, the signal is still red.
         Start("Level1", Played());
@@ -457,8 +460,8 @@ public class JobTests : Game
         Assert.True(Shown("popupBG2"));
         Assert.Equal("Signal Missed", Label("Fail_Reason_TXT"));
 
-        // The left track runs into an obstruction.
-        Start("Level1", Played());
+        // The left track runs into an obstruction; the crash ends the game with the sound off too.
+        Start("Level1", Played("int SoundOnOff=1"));
         Countdown();
         Do("click LeftRight_BTN.Point_Down", "slide LFT_RGT 0");
         Drive(8);
