@@ -645,7 +645,14 @@ public class GeneralFunctions : MonoBehaviour
     public void levelSelect(int no)
     {
         GameManager.levelNo = no;
-				PlayerPrefs.SetInt("CURRENT_LVL_IND", GameManager.levelNo);
+				if (PlayerPrefs.GetInt("TRAIN_TYPE") == 1)
+				{
+					PlayerPrefs.SetInt("CURRENT_LVL_IND", GameManager.levelNo);
+				}
+				else
+				{
+					PlayerPrefs.SetInt("CURRENT_LVL_PAK", GameManager.levelNo);
+				}
         nextLeveldetails();
     }
 

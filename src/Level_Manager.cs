@@ -57,6 +57,7 @@ public class Level_Manager : MonoBehaviour
     void Start()
     {
         Check_STAR_VALUE();
+        StartCoroutine(Wait_Unlock_Animation());
 
 
     }

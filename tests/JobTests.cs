@@ -152,7 +152,8 @@ public class JobTests : Game
         Assert.Equal(new[] { "0", "2", "4", "7", "8", "10", "13", "17", "21", "25" }, Enumerable.Range(0, 10).Select(i => Label("NeedStar_TXT" + i)));
         Assert.Equal("0/30", Label("Total_Star_TXT0"));
 
-        Do("click Engine_UPGRADE.BT_IndianTrain", "click GeneralFunctions.levelSelect 3");
+        // The pick is saved under the chosen train type's key, where the level screen reads it.
+        Do("wait 2", "click Engine_UPGRADE.BT_PakistaniTrain", "click GeneralFunctions.levelSelect 3");
         Assert.True(Shown("SelectedLvl_Obj3"));
         Assert.False(Shown("SelectedLvl_Obj0"));
         Assert.Equal(("MANALI", "JAMMU"), (GameManager.fromStationName, GameManager.toStationName));
@@ -162,6 +163,15 @@ public class JobTests : Game
         Assert.Equal(2300, panel.offsetMax.x);
         Assert.InRange(panel.offsetMin.x, -970, -950);
 
+        // A newly unlocked level: opening the screen slides the panel to it, once.
+        string prefs = Saved("int FIRST_TIME_VALUES=100", "int SELECTED_TRAIN=1", "int UnlockedLevel_PAK=3");
+        Start("HomeScene", prefs);
+        Do("wait 2");
+        Assert.InRange(((RectTransform)Obj("Level_Panel").transform).offsetMin.x, -970, -950);
+        Do("quit");
+        Start("HomeScene", prefs);
+        Do("wait 2");
+        Assert.Equal(0, ((RectTransform)Obj("Level_Panel").transform).offsetMin.x);
     }
 
     [Fact]
