@@ -115,7 +115,7 @@ public abstract class Game : IDisposable
             Do("click GamePlayManager.speedupPlayerTrain", "click GamePlayManager.speedupPlayerTrain", "click NewTrain.speeedUp", "wait 0.5");
     }
 
-    /// <summary>Taps up to a third of full speed (or another share, four taps a tenth) and keeps it about there.</summary>
+    /// <summary>Taps the speed up (four taps a tenth of full speed; twelve, a third) and keeps it about there.</summary>
     protected static void Crawl(float seconds, Func<bool> until, int taps = 12)
     {
         for (int i = 0; i < taps; i++) Do("click GamePlayManager.speedupPlayerTrain");
