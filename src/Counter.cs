@@ -79,6 +79,7 @@ public class Counter : MonoBehaviour
     void FreeCoin_Wait_Enable()
     {
 
+        StopAllCoroutines();
         StartCoroutine(Coin_WaitDelay());
         PlayerPrefs.SetFloat("FREECOIN_ENABLE_TIME", timeLeft_Tap10X);
 
@@ -110,6 +111,7 @@ public class Counter : MonoBehaviour
         {
 
             PlayerPrefs.SetString("EXIT_TIME", System.DateTime.Now.ToBinary().ToString());
+            timeLeft_Tap10X = PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME");
 
             if (timeLeft_Tap10X > 0)
             {
@@ -133,6 +135,7 @@ public class Counter : MonoBehaviour
         {
 
             PlayerPrefs.SetString("EXIT_TIME", System.DateTime.Now.ToBinary().ToString());
+            timeLeft_Tap10X = PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME");
 
             if (timeLeft_Tap10X > 0)
             {

@@ -178,6 +178,8 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, r => ReferenceEquals(r.routine, routine));
 
+        public void StopAllCoroutines() => Engine.StopCoroutines(this, r => true);
+
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
 
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);

@@ -70,14 +70,23 @@ public class JobTests : Game
         Assert.Equal("59:59", Label("Enable_Time_Lbl"));
         Assert.False(Get<Button>("FreeXP_BT").interactable);
         Assert.False(Get<Scalling>("Video_IMG").enabled);
+
+        // Ten minutes in the background.
+        Do("pause");
+        PlayerPrefs.SetString("EXIT_TIME", DateTime.Now.AddMinutes(-10).ToBinary().ToString());
+        Do("wait 0.1");
+        Assert.InRange(PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME"), 2997, 2999);
         Do("quit");
 
-        // Ten minutes away.
+        // Ten minutes away; then the wait goes on a second a second, through a pause too.
         System.IO.File.AppendAllLines(prefs, new[] { "string EXIT_TIME=" + DateTime.Now.AddMinutes(-10).ToBinary() });
         Start("HomeScene", prefs);
-        Assert.InRange(PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME"), 2990, 2999);
-        Assert.StartsWith("49:5", Label("Enable_Time_Lbl"));
+        float left = PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME");
+        Assert.InRange(left, 2390, 2399);
+        Assert.StartsWith("39:5", Label("Enable_Time_Lbl"));
         Assert.False(Get<Button>("FreeXP_BT").interactable);
+        Do("wait 2", "pause", "wait 6");
+        Assert.InRange(PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME"), left - 9, left - 7);
         Do("quit");
 
         // Two hours away: the wait is over.
