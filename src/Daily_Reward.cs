@@ -17,7 +17,7 @@ public class Daily_Reward : MonoBehaviour
     void Start()
     {
       
-        Current_Day = DateTime.Now.DayOfWeek.ToString();
+        Current_Day = DateTime.Now.ToString("yyyy-MM-dd");
         Accept_Day = PlayerPrefs.GetString("ACCEPT_DAY"); ;
         Debug.Log("Current Day :" + Current_Day);
 
@@ -47,7 +47,7 @@ public class Daily_Reward : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Current_Day = DateTime.Now.DayOfWeek.ToString();
+        Current_Day = DateTime.Now.ToString("yyyy-MM-dd");
         Accept_Day = PlayerPrefs.GetString("ACCEPT_DAY");
         Increse_Val = PlayerPrefs.GetInt("INC_VALUE");
         if (Increse_Val == 1)

@@ -111,7 +111,7 @@ public class JobTests : Game
         Do("wait 1");
         Assert.Equal(1500, Pref("TOTAL_XP"));
         Assert.Equal(2, Pref("INC_VALUE"));
-        Assert.Equal(DateTime.Now.DayOfWeek.ToString(), PlayerPrefs.GetString("ACCEPT_DAY"));
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("ACCEPT_DAY"));
         Do("quit");
 
         Start("HomeScene", prefs);
