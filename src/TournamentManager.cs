@@ -61,6 +61,7 @@ public class TournamentManager : MonoBehaviour
             if (i < x)
             {
                 Tournaments[i].interactable = true;
+                Tournaments[i].gameObject.SetActive(true);
                 locks[i].SetActive(false);
             }
             else
