@@ -19,7 +19,7 @@ public class Enable_Time_Lbl : MonoBehaviour
         secTimer = PlayerPrefs.GetFloat("FREECOIN_ENABLE_TIME");
 
         minutes = Mathf.Floor(secTimer / 60f);
-        seconds = secTimer % 60f;
+        seconds = Mathf.Floor(secTimer % 60f);
 
         if (secTimer > 0)
         {

@@ -402,9 +402,9 @@ public class Engine_UPGRADE : MonoBehaviour
 		{
 			Train_Lock_Obj.SetActive(value: false);
 			Next_BT.interactable = true;
-			Upgrade_BT[0].interactable = true;
-			Upgrade_BT[1].interactable = true;
-			Upgrade_BT[2].interactable = true;
+			Upgrade_BT[0].interactable = PlayerPrefs.GetFloat("TRAIN_" + TRAIN_INDEX + "_SPEED_SLOT") < TOTAL_UPGRADE_SLOT;
+			Upgrade_BT[1].interactable = PlayerPrefs.GetFloat("TRAIN_" + TRAIN_INDEX + "_BRAKE_SLOT") < TOTAL_UPGRADE_SLOT;
+			Upgrade_BT[2].interactable = PlayerPrefs.GetFloat("TRAIN_" + TRAIN_INDEX + "_CONTROL_SLOT") < TOTAL_UPGRADE_SLOT;
 			Next_BT_Arrow.GetComponent<MoveObject>().enabled = true;
 		}
 		else

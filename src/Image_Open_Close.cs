@@ -34,7 +34,7 @@ public class Image_Open_Close : MonoBehaviour
 		}
 		else if (TXT)
 		{
-			GetComponent<Text>().color = new Color(180f, 255f, 0f, t);
+			GetComponent<Text>().color = new Color(180f / 255f, 1f, 0f, t);
 		}
 	}
 

@@ -43,6 +43,7 @@ public class MoveObject : MonoBehaviour
     }
     private void OnEnable()
     {
+        StopAllCoroutines();
         StartCoroutine(Delay_Move());
 
 

@@ -84,7 +84,7 @@ public class Sound_Manager : MonoBehaviour
 
     public void Game_PlaySound_Stop()
     {
-        if (PlayerPrefs.GetInt("MusicOnOff") == 0)
+        if (Playarea_BG.isPlaying)
         {
             Playarea_BG.Stop();
         }
@@ -139,7 +139,7 @@ public class Sound_Manager : MonoBehaviour
 
     public void Loading_SC_Sound_Stop()
     {
-        if (PlayerPrefs.GetInt("SoundOnOff") == 0)
+        if (Loading_Sound.isPlaying)
         {
             Loading_Sound.Stop();
 

@@ -45,7 +45,7 @@ public class panelmanager : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (!settingpanel.activeInHierarchy && !tournamentpanel.activeInHierarchy && !exitpanel.activeInHierarchy && !rateuspanel.activeInHierarchy)
+            if (!settingpanel.activeInHierarchy && !tournamentpanel.activeInHierarchy && !exitpanel.activeInHierarchy && !rateuspanel.activeInHierarchy && !sharepanel.activeInHierarchy)
             {
                 exitpanel.SetActive(true);
             }
