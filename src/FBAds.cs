@@ -68,6 +68,7 @@ public class FBAds : MonoBehaviour
         {
             this.interstitialAd = new InterstitialAd(Interstitialid);
         }
+        InterstitialAd ad = this.interstitialAd;
         // Register the ad and attach the capture component
         this.interstitialAd.Register(this.gameObject);
 
@@ -89,11 +90,14 @@ public class FBAds : MonoBehaviour
         this.interstitialAd.interstitialAdDidClose = (delegate ()
         {
             Debug.Log("Interstitial ad did close.");
-            if (interstitialAd != null)
+            if (ad != null)
             {
-                interstitialAd.Dispose();
+                ad.Dispose();
             }
-            LoadInterstitial();
+            if (interstitialAd == ad)
+            {
+                LoadInterstitial();
+            }
         });
 
         // Initiate the request to load the ad.
@@ -114,6 +118,10 @@ public class FBAds : MonoBehaviour
         else
         {
             // Ad not loaded, lets load it now
+            if (this.interstitialAd != null)
+            {
+                this.interstitialAd.Dispose();
+            }
             LoadInterstitial();
         }
     }
@@ -175,6 +183,7 @@ public class FBAds : MonoBehaviour
         {
             this.rewardedVideoAd = new RewardedVideoAd(Rewardvideoid, rewardData);
         }
+        RewardedVideoAd ad = this.rewardedVideoAd;
         // Register the ad and attach the capture component
         this.rewardedVideoAd.Register(this.gameObject);
 
@@ -201,9 +210,9 @@ public class FBAds : MonoBehaviour
         {
             Debug.Log("Rewarded video ad did close.");
 
-            if (rewardedVideoAd != null)
+            if (ad != null)
             {
-                rewardedVideoAd.Dispose();
+                ad.Dispose();
             }
         });
 
@@ -230,6 +239,10 @@ public class FBAds : MonoBehaviour
         }
         else
         {
+            if (this.rewardedVideoAd != null)
+            {
+                this.rewardedVideoAd.Dispose();
+            }
             LoadRewardedVideo();
             Debug.Log("Ad not loaded. Click load to request an ad.");
         }
@@ -238,10 +251,18 @@ public class FBAds : MonoBehaviour
 
     void OnDestroy()
     {
-        // Dispose of interstitial ad when the scene is destroyed
+        // Dispose of the ads when the scene is destroyed
         if (this.interstitialAd != null)
         {
             this.interstitialAd.Dispose();
+        }
+        if (this.adView)
+        {
+            this.adView.Dispose();
+        }
+        if (this.rewardedVideoAd != null)
+        {
+            this.rewardedVideoAd.Dispose();
         }
         Debug.Log("InterstitialAdTest was destroyed!");
     }

@@ -115,11 +115,18 @@ namespace AudienceNetwork
 
         public void Dispose() => disposed = true;
 
-        protected void Shown(string kind, FBAdEvent impression, FBAdEvent closed)
+        /// <summary>A disposed ad shows nothing; a shown one is closed by the viewer on the next frame.</summary>
+        protected bool Shown(string kind, FBAdEvent impression, FBAdEvent closed)
         {
+            if (disposed)
+            {
+                Debug.Log("Ad not shown: " + kind + " " + PlacementId + " is disposed");
+                return false;
+            }
             Debug.Log("Ad shown: " + kind + " " + PlacementId);
             impression?.Invoke();
-            closed?.Invoke();
+            Engine.tweens.Add(() => { closed?.Invoke(); return false; });
+            return true;
         }
     }
 
@@ -133,7 +140,7 @@ namespace AudienceNetwork
 
         public bool LoadAd() { InterstitialAdDidLoad?.Invoke(); return true; }
 
-        public bool Show() { Shown("interstitial", InterstitialAdWillLogImpression, interstitialAdDidClose); return true; }
+        public bool Show() => Shown("interstitial", InterstitialAdWillLogImpression, interstitialAdDidClose);
     }
 
     public sealed class RewardedVideoAd : Ad
@@ -146,7 +153,7 @@ namespace AudienceNetwork
 
         public bool LoadAd() { RewardedVideoAdDidLoad?.Invoke(); return true; }
 
-        public bool Show() { Shown("rewarded video", RewardedVideoAdWillLogImpression, RewardedVideoAdDidClose); return true; }
+        public bool Show() => Shown("rewarded video", RewardedVideoAdWillLogImpression, RewardedVideoAdDidClose);
     }
 
     public sealed class AdView : Ad

@@ -590,7 +590,12 @@ public class JobTests : Game
         var ads = FBAds.instance;
         string output = Output("click GeneralFunctions.ShowAds");
         Assert.Contains("Ad shown: interstitial interstitial-placement", output);
-        Assert.Contains("Interstitial ad loaded.", output);
+        Assert.Contains("Interstitial ad did close.", output);
+        // One new ad, loaded as the shown one goes; closing it loads no other.
+        Assert.Single(output.Split('\n'), line => line.StartsWith("Interstitial ad loaded."));
+        output = Output("click GeneralFunctions.ShowAds", "click FBAds.ShowRewardedVideo", "click FBAds.ShowRewardedVideo");
+        Assert.Contains("Ad shown: interstitial", output);
+        Assert.Equal(2, output.Split('\n').Count(line => line.StartsWith("Ad shown: rewarded video")));
 
         Do("click GeneralFunctions.levelSelect 1", "click Engine_UPGRADE.BT_LVL_Require_XP_Claim", "click Engine_UPGRADE.BT_LVL_Require_XP", "wait 2.5");
         Assert.Equal("Level1", Scene);
