@@ -43,7 +43,7 @@ public class RCC_CameraOrbit : MonoBehaviour
     {
         Vector3 angles = transform.eulerAngles;
         x = angles.y;
-        y = angles.x;
+        y = angles.x > 180 ? angles.x - 360 : angles.x;
     }
 
 

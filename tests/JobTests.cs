@@ -578,6 +578,8 @@ public class JobTests : Game
 
         Do("click RCC_CameraOrbit.PlayerRotation 0.5 0.5");
         Assert.Equal(359.5f, Obj("OrbitCamera").transform.eulerAngles.x, 1);
+        Do("click RCC_CameraOrbit.Last_Rotation", "click RCC_CameraOrbit.PlayerRotation 0 0");
+        Assert.Equal(359.5f, Obj("OrbitCamera").transform.eulerAngles.x, 1);
         Assert.Equal(340f, Obj("OrbitCamera").transform.eulerAngles.y, 1);
         Do("click TouchScreen_Control.PlayerRotation 1 0");
         Assert.Equal(6, Obj("TouchScreen_Control").transform.eulerAngles.y, 2);
