@@ -35,6 +35,7 @@ public class RACING_AITrainScript : MonoBehaviour
     public bool first;
     public float _speedtime;
     public float trainspeed;
+    private Coroutine speedRoutine, slowRoutine;
    
     private void OnTriggerEnter(Collider other)
     {
@@ -99,7 +100,7 @@ public class RACING_AITrainScript : MonoBehaviour
             path.Add(go.transform);
         }
         path = path.OrderBy(x => x.position.z).ToList();
-        StartCoroutine(speed_slow());
+        slowRoutine = StartCoroutine(speed_slow());
     }
 
     // Update is called once per frame
@@ -141,11 +142,14 @@ public class RACING_AITrainScript : MonoBehaviour
             {
                 
                 SpeedBool = true;
-                if(Application.loadedLevelName != text.levelname[0])
+                if(Application.loadedLevelName != text.levelname[0] && slowRoutine == null)
                 {
                     StartCoroutine(speed_slow());
                 }
-                StartCoroutine(Increase_Speed());
+                if (speedRoutine == null)
+                {
+                    speedRoutine = StartCoroutine(Increase_Speed());
+                }
                 if (first == false)
                 {
                     first = true;
@@ -324,6 +328,10 @@ public class RACING_AITrainScript : MonoBehaviour
                     if (minmapparticle.activeInHierarchy == true)
                     {
                         Train_Speed = 77;
+                        for (int i = 0; i < Coach.Length; i++)
+                        {
+                            Coach[i].GetComponent<RACING_AI_Coach>().Train_Speed = Train_Speed;
+                        }
                     }
                 }
             }
@@ -345,6 +353,10 @@ public class RACING_AITrainScript : MonoBehaviour
                 if (speedbooster)
                 {
                     Train_Speed = 77;
+                    for (int i = 0; i < Coach.Length; i++)
+                    {
+                        Coach[i].GetComponent<RACING_AI_Coach>().Train_Speed = Train_Speed;
+                    }
                 }
                 if (Train_Speed < limit)
                 {
@@ -357,10 +369,10 @@ public class RACING_AITrainScript : MonoBehaviour
                         Coach[i].GetComponent<RACING_AI_Coach>().Train_Speed = Train_Speed;
                     }
                 }
-                float taptime = 1 / (PlayerPrefs.GetFloat(text.tapPerSecond, 0) + UnityEngine.Random.Range(-2, 5));
+                float taptime = 1 / Mathf.Max(1f, PlayerPrefs.GetFloat(text.tapPerSecond, 0) + UnityEngine.Random.Range(-2, 5));
                 if (PlayerPrefs.GetInt(text.player_wining_for_match, 0) > 2)
                 {
-                    taptime = 1 / (PlayerPrefs.GetFloat(text.tapPerSecond, 0) + UnityEngine.Random.Range(-2, 5));
+                    taptime = 1 / Mathf.Max(1f, PlayerPrefs.GetFloat(text.tapPerSecond, 0) + UnityEngine.Random.Range(-2, 5));
                 }
 
                 yield return new WaitForSecondsRealtime(taptime);

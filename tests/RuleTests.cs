@@ -133,4 +133,35 @@ public class RuleTests : Game
         Do("click Daily_Reward.BT_RewardAccept", "wait 1");
         Assert.Equal((2010, 1, 7), (Pref("TOTAL_XP"), Pref("INC_VALUE"), Pref("TICK_VAL")));
     }
+    [Fact]
+    public void TheRacingAiKeepsItsPaceThroughTheSignalHold()
+    {
+        // No tap record yet: the AI still gathers speed and gets on.
+        Start("Level1", Played());
+        Countdown();
+        var ai = RACING_AITrainScript.instance;
+        Assert.True(WaitUntil(() => ai.transform.position.z > 30, 20));
+
+        // Held until the signal's own train passes, it sets off again no faster than before.
+        Start("Level1", Played("float tappersecond=1000"));
+        Countdown();
+        ai = RACING_AITrainScript.instance;
+        Assert.True(WaitUntil(() => !ai.isAITrainStart && ai.transform.position.z > 160, 15));
+        Crawl(20, () => Position("Train").z > 112, 24);
+        Assert.True(WaitUntil(() => ai.isAITrainStart, 10));
+        Do("wait 0.05");
+        Assert.InRange(ai.Train_Speed, 5, 13);
+    }
+    [Fact]
+    public void TheRacingAiCoachesKeepUpWithItsBoost()
+    {
+        foreach (string level in new[] { "Level0", "Level1" })
+        {
+            Start(level, Played());
+            Countdown();
+            var ai = RACING_AITrainScript.instance;
+            Assert.True(WaitUntil(() => ai.speedbooster, 30));
+            Assert.True(WaitUntil(() => ai.Coach.All(c => c.GetComponent<RACING_AI_Coach>().Train_Speed == 77), 1.5f));
+        }
+    }
 }
