@@ -277,6 +277,39 @@ public class TrainScript : MonoBehaviour {
                         Quaternion LookRotation = Quaternion.LookRotation(firstRightPath[currentPoint].position - transform.position);
                         transform.LookAt(firstRightPath[currentPoint]);
                     }
+                } else if(GameManager.isFirstRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
+                    dist = Vector3.Distance (firstLeftPath[currentPoint].position, transform.position);
+                    transform.position = Vector3.MoveTowards(transform.position, firstLeftPath[currentPoint].position, Time.deltaTime * (GameManager.speed*0.5f));
+                    if (Look_Obj != null) {
+                        M_firstLeftPath();
+                    }
+                    else
+                    {
+                        Quaternion LookRotation = Quaternion.LookRotation(firstLeftPath[currentPoint].position - transform.position);
+                        transform.LookAt(firstLeftPath[currentPoint]);
+                    }
+                } else if(GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
+                    dist = Vector3.Distance (secondRightPath[currentPoint].position, transform.position);
+                    transform.position = Vector3.MoveTowards(transform.position, secondRightPath[currentPoint].position, Time.deltaTime * (GameManager.speed*0.5f));
+                    if (Look_Obj != null) {
+                        M_secondRightPath();
+                    }
+                    else
+                    {
+                        Quaternion LookRotation = Quaternion.LookRotation(secondRightPath[currentPoint].position - transform.position);
+                        transform.LookAt(secondRightPath[currentPoint]);
+                    }
+                } else if(GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
+                    dist = Vector3.Distance (secondLeftPath[currentPoint].position, transform.position);
+                    transform.position = Vector3.MoveTowards(transform.position, secondLeftPath[currentPoint].position, Time.deltaTime * (GameManager.speed*0.5f));
+                    if (Look_Obj != null) {
+                        M_secondLeftPath();
+                    }
+                    else
+                    {
+                        Quaternion LookRotation = Quaternion.LookRotation(secondLeftPath[currentPoint].position - transform.position);
+                        transform.LookAt(secondLeftPath[currentPoint]);
+                    }
                 } else if(GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && GameManager.isSecondLeftTurn) {
                     dist = Vector3.Distance (path[currentPoint].position, transform.position);
                     transform.position = Vector3.MoveTowards(transform.position, path[currentPoint].position, Time.deltaTime * (GameManager.speed*0.5f));
