@@ -378,9 +378,9 @@ public class NewTrain : MonoBehaviour
             if (GameManager.isMusicOnOff() == true && GameManager.isGamePause == false && GameManager.isGameOver == false)
             {
                 oilSound = true;
-                oilboosterbtn.interactable = false;
                 OilBoostSound.Play();
             }
+            oilboosterbtn.interactable = false;
 
             oilcooled = true;
             oil.fillAmount = 0;
@@ -422,9 +422,9 @@ public class NewTrain : MonoBehaviour
             if (GameManager.isMusicOnOff() == true && GameManager.isGamePause == false && GameManager.isGameOver == false)
             {
                 speedSound = true;
-                speedboosterbtn.interactable = false;
                 speedBoostSound.Play();
             }
+            speedboosterbtn.interactable = false;
 
             minmapparticle.SetActive(true);
             speedcooled = true;
