@@ -133,6 +133,7 @@ public class RuleTests : Game
         Do("click Daily_Reward.BT_RewardAccept", "wait 1");
         Assert.Equal((2010, 1, 7), (Pref("TOTAL_XP"), Pref("INC_VALUE"), Pref("TICK_VAL")));
     }
+
     [Fact]
     public void TheRacingAiKeepsItsPaceThroughTheSignalHold()
     {
@@ -152,6 +153,7 @@ public class RuleTests : Game
         Do("wait 0.05");
         Assert.InRange(ai.Train_Speed, 5, 13);
     }
+
     [Fact]
     public void TheRacingAiCoachesKeepUpWithItsBoost()
     {
