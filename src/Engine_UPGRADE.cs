@@ -51,10 +51,10 @@ public class Engine_UPGRADE : MonoBehaviour
 		Price_speed = 215f;
 		Price_brake = 287f;
 		TOTAL_UPGRADE_SLOT = 6f;
-		GameObject gameObject = GameObject.Find("SOUND");
-		if ((bool)gameObject)
+		GameObject sound = GameObject.Find("SOUND");
+		if (sound)
 		{
-			gameObject.GetComponent<Sound_Manager>().Game_PlaySound_Stop();
+			sound.GetComponent<Sound_Manager>().Game_PlaySound_Stop();
 		}
 		if (PlayerPrefs.GetInt("FIRST_TIME_VALUES") == 0)
 		{
@@ -136,23 +136,23 @@ public class Engine_UPGRADE : MonoBehaviour
 
 	private void Update()
 	{
-		string name = "TRAIN_" + TRAIN_INDEX + "_SPEED_SLOT";
-		string name2 = "TRAIN_" + TRAIN_INDEX + "_BRAKE_SLOT";
-		string name3 = "TRAIN_" + TRAIN_INDEX + "_CONTROL_SLOT";
-		string name4 = "TRAIN_" + TRAIN_INDEX + "_ACCURACY_SLOT";
-		Fill_Bar[0].fillAmount = PlayerPrefs.GetFloat(name) / TOTAL_UPGRADE_SLOT;
-		Fill_Bar[1].fillAmount = PlayerPrefs.GetFloat(name2) / TOTAL_UPGRADE_SLOT;
-		Fill_Bar[2].fillAmount = PlayerPrefs.GetFloat(name3) / TOTAL_UPGRADE_SLOT;
-		Fill_Bar[3].fillAmount = PlayerPrefs.GetFloat(name4) / TOTAL_UPGRADE_SLOT;
-		UPG_BT_Fill_Bar[0].fillAmount = PlayerPrefs.GetFloat(name) / TOTAL_UPGRADE_SLOT;
-		UPG_BT_Fill_Bar[1].fillAmount = PlayerPrefs.GetFloat(name2) / TOTAL_UPGRADE_SLOT;
-		UPG_BT_Fill_Bar[2].fillAmount = PlayerPrefs.GetFloat(name3) / TOTAL_UPGRADE_SLOT;
-		XP_TXT.text = string.Empty + PlayerPrefs.GetInt("TOTAL_XP") + string.Empty;
-		XP_TXT2.text = string.Empty + PlayerPrefs.GetInt("TOTAL_XP") + string.Empty;
-		Speed_Val = 250f + Price_speed * PlayerPrefs.GetFloat(name);
-		Brake_Val = 230f + Price_brake * PlayerPrefs.GetFloat(name2);
-		Control_Val = 220f + Price_Control * PlayerPrefs.GetFloat(name3);
-		if (PlayerPrefs.GetFloat(name) >= TOTAL_UPGRADE_SLOT)
+		string speedSlot = "TRAIN_" + TRAIN_INDEX + "_SPEED_SLOT";
+		string brakeSlot = "TRAIN_" + TRAIN_INDEX + "_BRAKE_SLOT";
+		string controlSlot = "TRAIN_" + TRAIN_INDEX + "_CONTROL_SLOT";
+		string accuracySlot = "TRAIN_" + TRAIN_INDEX + "_ACCURACY_SLOT";
+		Fill_Bar[0].fillAmount = PlayerPrefs.GetFloat(speedSlot) / TOTAL_UPGRADE_SLOT;
+		Fill_Bar[1].fillAmount = PlayerPrefs.GetFloat(brakeSlot) / TOTAL_UPGRADE_SLOT;
+		Fill_Bar[2].fillAmount = PlayerPrefs.GetFloat(controlSlot) / TOTAL_UPGRADE_SLOT;
+		Fill_Bar[3].fillAmount = PlayerPrefs.GetFloat(accuracySlot) / TOTAL_UPGRADE_SLOT;
+		UPG_BT_Fill_Bar[0].fillAmount = PlayerPrefs.GetFloat(speedSlot) / TOTAL_UPGRADE_SLOT;
+		UPG_BT_Fill_Bar[1].fillAmount = PlayerPrefs.GetFloat(brakeSlot) / TOTAL_UPGRADE_SLOT;
+		UPG_BT_Fill_Bar[2].fillAmount = PlayerPrefs.GetFloat(controlSlot) / TOTAL_UPGRADE_SLOT;
+		XP_TXT.text = string.Empty + PlayerPrefs.GetInt("TOTAL_XP");
+		XP_TXT2.text = string.Empty + PlayerPrefs.GetInt("TOTAL_XP");
+		Speed_Val = 250f + Price_speed * PlayerPrefs.GetFloat(speedSlot);
+		Brake_Val = 230f + Price_brake * PlayerPrefs.GetFloat(brakeSlot);
+		Control_Val = 220f + Price_Control * PlayerPrefs.GetFloat(controlSlot);
+		if (PlayerPrefs.GetFloat(speedSlot) >= TOTAL_UPGRADE_SLOT)
 		{
 			BUY_TXT_Value[0].text = string.Empty;
 		}
@@ -160,7 +160,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		{
 			BUY_TXT_Value[0].text = string.Empty + Speed_Val + " XP";
 		}
-		if (PlayerPrefs.GetFloat(name2) >= TOTAL_UPGRADE_SLOT)
+		if (PlayerPrefs.GetFloat(brakeSlot) >= TOTAL_UPGRADE_SLOT)
 		{
 			BUY_TXT_Value[1].text = string.Empty;
 		}
@@ -168,7 +168,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		{
 			BUY_TXT_Value[1].text = string.Empty + Brake_Val + " XP";
 		}
-		if (PlayerPrefs.GetFloat(name3) >= TOTAL_UPGRADE_SLOT)
+		if (PlayerPrefs.GetFloat(controlSlot) >= TOTAL_UPGRADE_SLOT)
 		{
 			BUY_TXT_Value[2].text = string.Empty;
 		}
@@ -176,7 +176,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		{
 			BUY_TXT_Value[2].text = string.Empty + Control_Val + " XP";
 		}
-		if (PlayerPrefs.GetFloat(name) >= TOTAL_UPGRADE_SLOT)
+		if (PlayerPrefs.GetFloat(speedSlot) >= TOTAL_UPGRADE_SLOT)
 		{
 			Upgrade_BT[0].interactable = false;
 		}
@@ -184,7 +184,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		{
 			Upgrade_BT[0].interactable = true;
 		}
-		if (PlayerPrefs.GetFloat(name2) >= TOTAL_UPGRADE_SLOT)
+		if (PlayerPrefs.GetFloat(brakeSlot) >= TOTAL_UPGRADE_SLOT)
 		{
 			Upgrade_BT[1].interactable = false;
 		}
@@ -192,7 +192,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		{
 			Upgrade_BT[1].interactable = true;
 		}
-		if (PlayerPrefs.GetFloat(name3) >= TOTAL_UPGRADE_SLOT)
+		if (PlayerPrefs.GetFloat(controlSlot) >= TOTAL_UPGRADE_SLOT)
 		{
 			Upgrade_BT[2].interactable = false;
 		}
@@ -243,10 +243,10 @@ public class Engine_UPGRADE : MonoBehaviour
 	{
 		BT_Sound();
 		PlayerPrefs.SetInt("TOTAL_XP", PlayerPrefs.GetInt("TOTAL_XP") + 500);
-		GameObject gameObject = GameObject.Find("SOUND");
-		if ((bool)gameObject)
+		GameObject sound = GameObject.Find("SOUND");
+		if (sound)
 		{
-			gameObject.GetComponent<Counter>().FreeCoin_Disable();
+			sound.GetComponent<Counter>().FreeCoin_Disable();
 		}
 	}
 
@@ -269,7 +269,7 @@ public class Engine_UPGRADE : MonoBehaviour
 	private IEnumerator Setting_Close()
 	{
 		yield return new WaitForSeconds(0.4f);
-		Setting_Canvas.SetActive(value: false);
+		Setting_Canvas.SetActive(false);
 	}
 
 	public void BT_Info_IN_Animation()
@@ -286,7 +286,7 @@ public class Engine_UPGRADE : MonoBehaviour
 	private IEnumerator Info_Close()
 	{
 		yield return new WaitForSeconds(0.4f);
-		Info_Canvas.SetActive(value: false);
+		Info_Canvas.SetActive(false);
 	}
 
 	public void BT_IndianTrain()
@@ -300,8 +300,8 @@ public class Engine_UPGRADE : MonoBehaviour
 			E_Next_BT.interactable = true;
 			E_Prev_BT.interactable = false;
 		}
-		Selection_Title[0].SetActive(value: true);
-		Selection_Title[1].SetActive(value: false);
+		Selection_Title[0].SetActive(true);
+		Selection_Title[1].SetActive(false);
 	}
 
 	public void BT_PakistaniTrain()
@@ -315,8 +315,8 @@ public class Engine_UPGRADE : MonoBehaviour
 			E_Next_BT.interactable = true;
 			E_Prev_BT.interactable = false;
 		}
-		Selection_Title[0].SetActive(value: false);
-		Selection_Title[1].SetActive(value: true);
+		Selection_Title[0].SetActive(false);
+		Selection_Title[1].SetActive(true);
 	}
 
 	public void BT_NEXT()
@@ -373,7 +373,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		string key = "TRAIN_" + TRAIN_INDEX + "_BUY";
 		if (PlayerPrefs.GetInt(key) == 0 && PlayerPrefs.GetInt("TOTAL_XP") >= Train_Buy_Price)
 		{
-			Buy_Canvas.SetActive(value: true);
+			Buy_Canvas.SetActive(true);
 		}
 		else
 		{
@@ -389,9 +389,9 @@ public class Engine_UPGRADE : MonoBehaviour
 			PlayerPrefs.SetInt("TOTAL_XP", PlayerPrefs.GetInt("TOTAL_XP") - Train_Buy_Price);
 			PlayerPrefs.SetInt(key, 1);
 			Next_BT.interactable = true;
-			Train_Lock_Obj.SetActive(value: false);
+			Train_Lock_Obj.SetActive(false);
 			BT_BuySound();
-			Buy_Canvas.SetActive(value: false);
+			Buy_Canvas.SetActive(false);
 		}
 	}
 
@@ -400,7 +400,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		string key = "TRAIN_" + TRAIN_INDEX + "_BUY";
 		if (PlayerPrefs.GetInt(key) == 1)
 		{
-			Train_Lock_Obj.SetActive(value: false);
+			Train_Lock_Obj.SetActive(false);
 			Next_BT.interactable = true;
 			Upgrade_BT[0].interactable = PlayerPrefs.GetFloat("TRAIN_" + TRAIN_INDEX + "_SPEED_SLOT") < TOTAL_UPGRADE_SLOT;
 			Upgrade_BT[1].interactable = PlayerPrefs.GetFloat("TRAIN_" + TRAIN_INDEX + "_BRAKE_SLOT") < TOTAL_UPGRADE_SLOT;
@@ -409,7 +409,7 @@ public class Engine_UPGRADE : MonoBehaviour
 		}
 		else
 		{
-			Train_Lock_Obj.SetActive(value: true);
+			Train_Lock_Obj.SetActive(true);
 			Next_BT.interactable = false;
 			Upgrade_BT[0].interactable = false;
 			Upgrade_BT[1].interactable = false;
@@ -422,17 +422,17 @@ public class Engine_UPGRADE : MonoBehaviour
 	{
 		BT_Sound();
 		string key = "TRAIN_" + TRAIN_INDEX + "_SPEED";
-		string key2 = "TRAIN_" + TRAIN_INDEX + "_SPEED_MAX";
-		string key3 = "TRAIN_" + TRAIN_INDEX + "_SPEED_SLOT";
-		if (PlayerPrefs.GetInt("TOTAL_XP") >= Speed_Val && PlayerPrefs.GetFloat(key3) < TOTAL_UPGRADE_SLOT)
+		string maxKey = "TRAIN_" + TRAIN_INDEX + "_SPEED_MAX";
+		string slotKey = "TRAIN_" + TRAIN_INDEX + "_SPEED_SLOT";
+		if (PlayerPrefs.GetInt("TOTAL_XP") >= Speed_Val && PlayerPrefs.GetFloat(slotKey) < TOTAL_UPGRADE_SLOT)
 		{
 			PlayerPrefs.SetInt("TOTAL_XP", PlayerPrefs.GetInt("TOTAL_XP") - (int)Speed_Val);
-			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + (PlayerPrefs.GetInt(key2) - PlayerPrefs.GetInt(key)) / (int)(TOTAL_UPGRADE_SLOT - PlayerPrefs.GetFloat(key3)));
-			PlayerPrefs.SetFloat(key3, PlayerPrefs.GetFloat(key3) + 1f);
-			Debug.Log(string.Concat("Speed...TRAIN..", TRAIN_INDEX, "...", PlayerPrefs.GetInt(key)));
+			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + (PlayerPrefs.GetInt(maxKey) - PlayerPrefs.GetInt(key)) / (int)(TOTAL_UPGRADE_SLOT - PlayerPrefs.GetFloat(slotKey)));
+			PlayerPrefs.SetFloat(slotKey, PlayerPrefs.GetFloat(slotKey) + 1f);
+			Debug.Log("Speed...TRAIN.." + TRAIN_INDEX + "..." + PlayerPrefs.GetInt(key));
 			BT_BuySound();
 		}
-		else if (PlayerPrefs.GetFloat(key3) < TOTAL_UPGRADE_SLOT)
+		else if (PlayerPrefs.GetFloat(slotKey) < TOTAL_UPGRADE_SLOT)
 		{
 			XP_NOT_Enough();
 		}
@@ -442,17 +442,17 @@ public class Engine_UPGRADE : MonoBehaviour
 	{
 		BT_Sound();
 		string key = "TRAIN_" + TRAIN_INDEX + "_BRAKE";
-		string key2 = "TRAIN_" + TRAIN_INDEX + "_BRAKE_MAX";
-		string key3 = "TRAIN_" + TRAIN_INDEX + "_BRAKE_SLOT";
-		if (PlayerPrefs.GetInt("TOTAL_XP") >= Brake_Val && PlayerPrefs.GetFloat(key3) < TOTAL_UPGRADE_SLOT)
+		string maxKey = "TRAIN_" + TRAIN_INDEX + "_BRAKE_MAX";
+		string slotKey = "TRAIN_" + TRAIN_INDEX + "_BRAKE_SLOT";
+		if (PlayerPrefs.GetInt("TOTAL_XP") >= Brake_Val && PlayerPrefs.GetFloat(slotKey) < TOTAL_UPGRADE_SLOT)
 		{
 			PlayerPrefs.SetInt("TOTAL_XP", PlayerPrefs.GetInt("TOTAL_XP") - (int)Brake_Val);
-			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + (PlayerPrefs.GetInt(key2) - PlayerPrefs.GetInt(key)) / (int)(TOTAL_UPGRADE_SLOT - PlayerPrefs.GetFloat(key3)));
-			PlayerPrefs.SetFloat(key3, PlayerPrefs.GetFloat(key3) + 1f);
-			Debug.Log(string.Concat("Break...TRAIN..", TRAIN_INDEX, "...", PlayerPrefs.GetInt(key)));
+			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + (PlayerPrefs.GetInt(maxKey) - PlayerPrefs.GetInt(key)) / (int)(TOTAL_UPGRADE_SLOT - PlayerPrefs.GetFloat(slotKey)));
+			PlayerPrefs.SetFloat(slotKey, PlayerPrefs.GetFloat(slotKey) + 1f);
+			Debug.Log("Break...TRAIN.." + TRAIN_INDEX + "..." + PlayerPrefs.GetInt(key));
 			BT_BuySound();
 		}
-		else if (PlayerPrefs.GetFloat(key3) < TOTAL_UPGRADE_SLOT)
+		else if (PlayerPrefs.GetFloat(slotKey) < TOTAL_UPGRADE_SLOT)
 		{
 			XP_NOT_Enough();
 		}
@@ -462,17 +462,17 @@ public class Engine_UPGRADE : MonoBehaviour
 	{
 		BT_Sound();
 		string key = "TRAIN_" + TRAIN_INDEX + "_CONTROL";
-		string key2 = "TRAIN_" + TRAIN_INDEX + "_CONTROL_MAX";
-		string key3 = "TRAIN_" + TRAIN_INDEX + "_CONTROL_SLOT";
-		if (PlayerPrefs.GetInt("TOTAL_XP") >= Control_Val && PlayerPrefs.GetFloat(key3) < TOTAL_UPGRADE_SLOT)
+		string maxKey = "TRAIN_" + TRAIN_INDEX + "_CONTROL_MAX";
+		string slotKey = "TRAIN_" + TRAIN_INDEX + "_CONTROL_SLOT";
+		if (PlayerPrefs.GetInt("TOTAL_XP") >= Control_Val && PlayerPrefs.GetFloat(slotKey) < TOTAL_UPGRADE_SLOT)
 		{
 			PlayerPrefs.SetInt("TOTAL_XP", PlayerPrefs.GetInt("TOTAL_XP") - (int)Control_Val);
-			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + (PlayerPrefs.GetInt(key2) - PlayerPrefs.GetInt(key)) / (int)(TOTAL_UPGRADE_SLOT - PlayerPrefs.GetFloat(key3)));
-			PlayerPrefs.SetFloat(key3, PlayerPrefs.GetFloat(key3) + 1f);
-			Debug.Log(string.Concat("Control....TRAIN..", TRAIN_INDEX, "...", PlayerPrefs.GetInt(key)));
+			PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + (PlayerPrefs.GetInt(maxKey) - PlayerPrefs.GetInt(key)) / (int)(TOTAL_UPGRADE_SLOT - PlayerPrefs.GetFloat(slotKey)));
+			PlayerPrefs.SetFloat(slotKey, PlayerPrefs.GetFloat(slotKey) + 1f);
+			Debug.Log("Control....TRAIN.." + TRAIN_INDEX + "..." + PlayerPrefs.GetInt(key));
 			BT_BuySound();
 		}
-		else if (PlayerPrefs.GetFloat(key3) < TOTAL_UPGRADE_SLOT)
+		else if (PlayerPrefs.GetFloat(slotKey) < TOTAL_UPGRADE_SLOT)
 		{
 			XP_NOT_Enough();
 		}
@@ -480,28 +480,27 @@ public class Engine_UPGRADE : MonoBehaviour
 
 	public void BT_LVL_Require_XP()
 	{
-		int num = GameManager.levelNo;
-		string text;
+		string key;
 		if (PlayerPrefs.GetInt("TRAIN_TYPE") == 1)
 		{
-			text = "LEVEL_" + num + "_FREE_ENTRY";
+			key = "LEVEL_" + GameManager.levelNo + "_FREE_ENTRY";
 		}
 		else
 		{
-			text = "LEVEL_PAK_" + num + "_FREE_ENTRY";
+			key = "LEVEL_PAK_" + GameManager.levelNo + "_FREE_ENTRY";
 		}
-		if (PlayerPrefs.GetInt(text) == 0)
+		if (PlayerPrefs.GetInt(key) == 0)
 		{
 			if (PlayerPrefs.GetInt("TOTAL_XP") >= 100)
 			{
-				LVL_Require_XP_Canvas.SetActive(value: true);
+				LVL_Require_XP_Canvas.SetActive(true);
 				return;
 			}
 			XP_NOT_Enough();
-			GameObject gameObject = GameObject.Find("SOUND");
-			if ((bool)gameObject)
+			GameObject sound = GameObject.Find("SOUND");
+			if (sound)
 			{
-				gameObject.GetComponent<Sound_Manager>().Not_Enough_Can.SetActive(value: true);
+				sound.GetComponent<Sound_Manager>().Not_Enough_Can.SetActive(true);
 			}
 		}
 		else
@@ -515,15 +514,14 @@ public class Engine_UPGRADE : MonoBehaviour
 		if (PlayerPrefs.GetInt("TOTAL_XP") >= 100)
 		{
 			PlayerPrefs.SetInt("TOTAL_XP", PlayerPrefs.GetInt("TOTAL_XP") - 100);
-			int num = GameManager.levelNo;
 			string key;
 			if (PlayerPrefs.GetInt("TRAIN_TYPE") == 1)
 			{
-				key = "LEVEL_" + num + "_FREE_ENTRY";
+				key = "LEVEL_" + GameManager.levelNo + "_FREE_ENTRY";
 			}
 			else
 			{
-				key = "LEVEL_PAK_" + num + "_FREE_ENTRY";
+				key = "LEVEL_PAK_" + GameManager.levelNo + "_FREE_ENTRY";
 			}
 			PlayerPrefs.SetInt(key, 1);
 		}
@@ -535,19 +533,19 @@ public class Engine_UPGRADE : MonoBehaviour
 
 	private void BT_Sound()
 	{
-		GameObject gameObject = GameObject.Find("SOUND");
-		if ((bool)gameObject)
+		GameObject sound = GameObject.Find("SOUND");
+		if (sound)
 		{
-			gameObject.GetComponent<Sound_Manager>().BT_CLICK_Sound();
+			sound.GetComponent<Sound_Manager>().BT_CLICK_Sound();
 		}
 	}
 
 	private void BT_BuySound()
 	{
-		GameObject gameObject = GameObject.Find("SOUND");
-		if ((bool)gameObject)
+		GameObject sound = GameObject.Find("SOUND");
+		if (sound)
 		{
-			gameObject.GetComponent<Sound_Manager>().BT_BUY_CLICK_Sound();
+			sound.GetComponent<Sound_Manager>().BT_BUY_CLICK_Sound();
 		}
 	}
 
@@ -555,10 +553,10 @@ public class Engine_UPGRADE : MonoBehaviour
 	{
 		XP_Animation.Play();
 		XP_Animation2.Play();
-		GameObject gameObject = GameObject.Find("SOUND");
-		if ((bool)gameObject)
+		GameObject sound = GameObject.Find("SOUND");
+		if (sound)
 		{
-			gameObject.GetComponent<Sound_Manager>().BT_XP_NOT_Sound();
+			sound.GetComponent<Sound_Manager>().BT_XP_NOT_Sound();
 		}
 	}
 
