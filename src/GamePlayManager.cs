@@ -72,13 +72,11 @@ public class GamePlayManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Trains the speedslider.
+	/// Sets the top speed from the speed slider.
 	/// </summary>
 	public void trainSpeedslider()
 	{
-		int num = PlayerPrefs.GetInt("SELECTED_TRAIN");
-		string text = "TRAIN_" + num + "_SPEED";
-		maxSpeed = (int)(speedUpSlider.value * (float)trainMaxSoeed) / 10;
+		maxSpeed = (int)(speedUpSlider.value * trainMaxSoeed) / 10;
 		if (speedUpSlider.value < 0.1f)
 		{
 			maxSpeed = 0;
@@ -102,7 +100,7 @@ public class GamePlayManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Speedups the player train.
+	/// Counts a tap and moves the speed slider up a quarter, unless a speed boost is on.
 	/// </summary>
 	public void speedupPlayerTrain()
 	{
@@ -364,7 +362,7 @@ public class GamePlayManager : MonoBehaviour
     public void trainAccedent()
 	{
 		GameManager.isGameOver = true;
-		GameObject go = Instantiate(blastObject) as GameObject;
+		GameObject go = Instantiate(blastObject);
 		go.transform.position = cylenderObject.transform.position;
 		StartCoroutine("waitForTrainAccedent",go);
 	}
