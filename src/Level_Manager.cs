@@ -121,10 +121,10 @@ public class Level_Manager : MonoBehaviour
         // label past index 9 reads PlayerPrefs' default of 0.
         for (int i = 0; i < NeedStar_TXT.Length; i++)
         {
-            string sting = "LVL_" + i + "_NeedStar";
+            string key = "LVL_" + i + "_NeedStar";
 
 
-            NeedStar_TXT[i].text = string.Empty + PlayerPrefs.GetInt(sting);
+            NeedStar_TXT[i].text = string.Empty + PlayerPrefs.GetInt(key);
         }
 
 
