@@ -34,7 +34,7 @@ public class LeftRight_BTN : MonoBehaviour
     {
 
 
-        if (!Application.loadedLevelName.Equals("Level0"))
+        if (!Application.loadedLevelName.Equals(text.levelname[0]))
         {
             train = GameObject.FindGameObjectWithTag("train").GetComponent<NewTrain>();
         }
