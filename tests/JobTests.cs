@@ -10,7 +10,7 @@ using Xunit;
 public class JobTests : Game
 {
     [Fact]
-    public void Job01_ChooseAndBuyATrain()
+    public void ChooseAndBuyATrain()
     {
         Start("HomeScene");
         Do("click Engine_UPGRADE.BT_NEXT");
@@ -41,7 +41,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job02_UpgradeSpeedBrakeControl()
+    public void UpgradeSpeedBrakeControl()
     {
         Start("HomeScene");
         Assert.Equal("680 XP", Label("BUY_TXT_Value0"));
@@ -59,7 +59,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job03_FreeXpWaitsAnHourAndTakesOffTheTimeAway()
+    public void FreeXpWaitsAnHourAndTakesOffTheTimeAway()
     {
         string prefs = Saved();
         Start("HomeScene", prefs);
@@ -99,7 +99,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job04_DailyRewardOncePerDay()
+    public void DailyRewardOncePerDay()
     {
         string prefs = Saved();
         Start("HomeScene", prefs);
@@ -123,7 +123,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job05_EntryFeeOpensTheLevel()
+    public void EntryFeeOpensTheLevel()
     {
         Start("HomeScene");
         var upgrade = UnityEngine.Object.FindObjectOfType<Engine_UPGRADE>();
@@ -152,7 +152,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job06_LevelSelect()
+    public void LevelSelect()
     {
         Start("HomeScene");
         Assert.False(Shown("Lock_Obj0"));
@@ -184,7 +184,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job07_Tournaments()
+    public void Tournaments()
     {
         string prefs = Saved();
         Start("HomeScene", prefs);
@@ -220,7 +220,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job08_SettingsAndMenus()
+    public void SettingsAndMenus()
     {
         Start("HomeScene");
         var sound = Sound_Manager.instance;
@@ -260,7 +260,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job09_LoadingScreenHoldsTheLevelUntil99()
+    public void LoadingScreenHoldsTheLevelUntil99()
     {
         Start("Loading");
         Do("wait 0.1");
@@ -276,7 +276,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job10_RaceStartAndTutorial()
+    public void RaceStartAndTutorial()
     {
         Start("Level0");
         var play = GamePlayManager.instance;
@@ -315,7 +315,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job11_DriveByTapping()
+    public void DriveByTapping()
     {
         Start("Level1", Played());
         Countdown();
@@ -332,7 +332,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job12_SpeedBoostAndOil()
+    public void SpeedBoostAndOil()
     {
         Start("Level1", Played("int Current_Round=2"));
         Countdown();
@@ -372,7 +372,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job13_Brake()
+    public void Brake()
     {
         Start("Level1", Played());
         Countdown();
@@ -392,7 +392,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job14_SteerRightAtTheJunction()
+    public void SteerRightAtTheJunction()
     {
         Start("Level1", Played());
         Countdown();
@@ -406,7 +406,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job14_TrainSceneButtonsChangeRoute()
+    public void TrainSceneButtonsChangeRoute()
     {
         Start("TrainScene", Played());
         Do("slide SpeedSlider 10");
@@ -418,7 +418,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job15_RoundsMatchesTournaments()
+    public void RoundsMatchesTournaments()
     {
         // First to Round1 wins the round.
         Start("Level0", Played());
@@ -458,7 +458,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job16_Hazards()
+    public void Hazards()
     {
         // Coming slowly, the signal's own train has turned it green; past "AITrainStop" it stands, coach and all.
         Start("Level1", Played());
@@ -492,7 +492,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job17_InGameButtons()
+    public void InGameButtons()
     {
         Start("Level1", Played());
         var general = GeneralFunctions.instance;
@@ -526,7 +526,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job18_Labels()
+    public void Labels()
     {
         Start("Level1", Played("int Current_Match=2", "int Current_Round=4", "int player_win_for_Current_match_data=2"));
         Assert.Equal("0-50", Label("SpeedLimitTxt"));
@@ -547,7 +547,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job19_Scenery()
+    public void Scenery()
     {
         // No train type chosen yet: the engine keeps the first material.
         Assert.DoesNotContain("Exception", Start("Level1", Played()));
@@ -586,7 +586,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job20_Ads()
+    public void Ads()
     {
         Start("HomeScene");
         var ads = FBAds.instance;
@@ -610,7 +610,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job21_TouchControlsKitDemo()
+    public void TouchControlsKitDemo()
     {
         Start("TwoD");
         Do("touch shootButton");

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules and branches the jobs rest on, and the mends of the parts that did not meet.</summary>
+/// <summary>The rules and branches the jobs rest on.</summary>
 public class RuleTests : Game
 {
     [Fact]
