@@ -256,9 +256,11 @@ public static class Scenes
         GeneralFunctions general = Menus();
         GamePlayManager play = Racing(general);
 
-        // Three routes, point for point: straight until the right turn, then right, then left again.
-        GameObject train = Obj("Train", null, typeof(AudioSource), typeof(TrainScript));
+        // GamePlayManager's taps and slow-down read the "train"'s NewTrain; here TrainScript drives, so NewTrain is off.
+        GameObject train = Tagged(Obj("Train", null, typeof(AudioSource), typeof(TrainScript), typeof(NewTrain)), "train");
+        train.GetComponent<NewTrain>().enabled = false;
         Collide(train, 1, false);
+        // Three routes, point for point: straight until the right turn, then right, then left again.
         var script = train.GetComponent<TrainScript>();
         script.totalTurns = "1R2L";
         Transform[] Route(string name, Func<float, float> x) =>
@@ -270,6 +272,7 @@ public static class Scenes
         Detector("FirstLeft", 5, 100, 3);
         foreach (string button in new[] { "LBtn", "RBtn" }) Obj(button, null, typeof(Button), typeof(Image));
         Finish();
+        play.Racing_Train_Obj = null; // no racing AI train here; GamePlayManager starts one only if it is set
     }
 
     static void TwoD(string scene)

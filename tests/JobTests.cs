@@ -415,6 +415,8 @@ public class JobTests : Game
         Assert.True(GameManager.isFirstRightTurn);
         Assert.True(WaitUntil(() => Position("Train").z > 90, 5));
         Assert.Equal(5, Position("Train").x, 1);
+        Assert.DoesNotContain("Exception", Output("wait 6"));
+        Assert.True(Get<Slider>("SpeedSlider").value < 10);
     }
 
     [Fact]
