@@ -32,14 +32,14 @@ namespace Examples
                 anim.SetTrigger("Shoot");
                 if (playerCtrl.facingRight)
                 {
-                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(Vector3.zero)) as Rigidbody2D;
+                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(Vector3.zero));
                     rocketInstance.velocity = new Vector2(speed, 0);
                 }
                 else
                 {
                     // When facing left, the rocket is turned 180 degrees about z and moves at
                     // -speed, which is -20 units per second by default.
-                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, 180f))) as Rigidbody2D;
+                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, 180f)));
                     rocketInstance.velocity = new Vector2(-speed, 0);
                 }
 
